@@ -607,6 +607,8 @@ namespace BarcodeModule
                     nColumnModules = _barcode.CalculateNumberOfModules();
                     var nFactor = maxPixWidth / nColumnModules;
                     _nPixelWidth = nFactor * nColumnModules;
+                    width = _nPixelWidth;
+                    height = _nPixelHeight;
 
                     // force 1d barcodes to use the max given height and a positive barcode factor
                     // so that the outputted barcode image is the same size as the maxPixels width & height
