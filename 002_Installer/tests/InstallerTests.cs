@@ -156,12 +156,15 @@ namespace Installer.Tests
         [Fact]
         public void CheckForProcessByNameCountsRunningProcessesIgnoringCase()
         {
-            var before = CtrlScanner.CheckForProcessByName("SLEEP");
-            using (var sleep = Process.Start(new ProcessStartInfo("sleep", "30") { UseShellExecute = false }))
+            // A copy of sleep under a name no other process has
+            var program = Path.Combine(Path.GetTempPath(), "installertestsleep");
+            File.Copy("/bin/sleep", program, true);
+            Assert.Equal(0, CtrlScanner.CheckForProcessByName("INSTALLERTESTSLEEP"));
+            using (var sleep = Process.Start(new ProcessStartInfo(program, "30") { UseShellExecute = false }))
             {
                 try
                 {
-                    Assert.Equal(before + 1, CtrlScanner.CheckForProcessByName("SLEEP"));
+                    Assert.Equal(1, CtrlScanner.CheckForProcessByName("INSTALLERTESTSLEEP"));
                 }
                 finally
                 {
