@@ -120,7 +120,7 @@ namespace Installer.Tests
         }
 
         [Fact]
-        public void BeforeMajorVersion6ThePlugedInPrintersDriverIsUpdated()
+        public void BeforeMajorVersion6ThePluggedInPrintersDriverIsUpdated()
         {
             using (var window = new InstallerWindow(osMajorVersion: 5))
             {
