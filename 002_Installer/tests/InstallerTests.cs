@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -49,6 +50,33 @@ namespace Installer.Tests
 
                 window.Click("buttonForward");
                 Assert.IsType<CtrlPrinter>(window.Page);
+            }
+        }
+
+        [Fact]
+        public void TheScannerPageWaitsForASetupProgramToEndBeforeAskingToPlugInTheScanner()
+        {
+            var settings = Properties.Settings.Default;
+            var (path, path64) = (settings.InstallScannerPath, settings.InstallScannerPath64);
+            settings["InstallScannerPath"] = settings["InstallScannerPath64"] = @"Scanner\ScannerSetup.exe";
+            try
+            {
+                using (var window = new InstallerWindow())
+                {
+                    window.Click("buttonForward");
+                    window.Click("buttonForward");
+                    window.WaitUntil(() => window.TraceLogged().Contains("ScannerSetup.exe"), "the setup program's start");
+                    Thread.Sleep(6000); // past the page's first 5-second wait; the program runs about 8 seconds
+                    Assert.Equal(1, CtrlScanner.CheckForProcessByName("ScannerSetup.exe"));
+                    Assert.Equal(window.S("ScannerDriverInstall"), window.Title);
+
+                    window.WaitUntil(() => window.Title == window.S("ScannerPlugin"), "the PlugInScanner step");
+                    Assert.Equal(0, CtrlScanner.CheckForProcessByName("ScannerSetup.exe"));
+                }
+            }
+            finally
+            {
+                (settings["InstallScannerPath"], settings["InstallScannerPath64"]) = (path, path64);
             }
         }
 

@@ -4,7 +4,9 @@
 // class (<class>.txt), one line per instance of tab-separated Name=Value pairs:
 //   Win32_PnPEntity  (Caption=Cognex DataMan 8050 (COM7))
 //   Win32_Printer    (Name, DriverName, PortName; written by the TorlafenPlugin stand-in)
-// Read from this machine: Win32_Processor (AddressWidth) and Win32_Process (Name).
+// Read from this machine: Win32_Processor (AddressWidth) and Win32_Process (Name). A process's Name is,
+// as WMI gives it, the file name, extension included, of the program it runs: from /proc/<pid>/cmdline,
+// its executable's file name, or, for a program that Mono runs (mono-sgen <path>.exe), the assembly's.
 // Any other class, or a query other than "SELECT * FROM <class>", throws ManagementException.
 using System.Collections;
 using System.Collections.Generic;
@@ -134,13 +136,21 @@ namespace System.Management
         {
             try
             {
-                return process.ProcessName;
+                var arguments = File.ReadAllText("/proc/" + process.Id + "/cmdline").Split(new[] { '\0' }, StringSplitOptions.RemoveEmptyEntries);
+                if (arguments.Length == 0)
+                    return process.ProcessName; // a kernel thread
+                var program = FileName(arguments[0]);
+                if (program == "mono" || program == "mono-sgen")
+                    program = FileName(arguments.Skip(1).FirstOrDefault(argument => !argument.StartsWith("-")) ?? program);
+                return program;
             }
-            catch (InvalidOperationException)
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException || e is InvalidOperationException)
             {
-                return null; // it has exited
+                return null; // it has exited, or is not ours to read
             }
         }
+
+        private static string FileName(string path) => path.Substring(path.LastIndexOfAny(new[] { '/', '\\' }) + 1);
 
         private static IDictionary<string, object> Instance(string name, object value) =>
             new Dictionary<string, object> { { name, value } };
