@@ -58,6 +58,9 @@ namespace BarcodeModule
 
         // Variable if the scanner is running or not
         private bool _fRunning;
+
+        // What has arrived of a scan whose trailing CR or LF has not arrived yet
+        private string _scanPart = "";
         
         #endregion
 
@@ -96,7 +99,12 @@ namespace BarcodeModule
         public void Init()
         {
             // Each call to Init() creates a new SerialPort and attaches the handler to it. A port
-            // opened earlier stays open, because it is not closed here.
+            // opened earlier is closed first, so it does not stay locked.
+            if (_comPort != null)
+            {
+                _comPort.Close();
+                _fRunning = false;
+            }
             _comPort = new SerialPort();
 
             //  This next line is the 'hook' we need to get data out of the scanner.
@@ -116,17 +124,22 @@ namespace BarcodeModule
             {
                 // DataReceived fires on a thread-pool thread, so DataReceivedListener is called on
                 // that thread, not the caller's. ReadExisting can return only part of a scan when
-                // the data arrives in several chunks.
-                var str = _comPort.ReadExisting();
+                // the data arrives in several chunks, so the parts are kept until the CR or LF that
+                // ends the scan has arrived.
+                _scanPart += _comPort.ReadExisting();
+                if (_scanPart.TrimEnd(new char[] {}).Length == _scanPart.Length) return;
+                var str = _scanPart;
+                _scanPart = "";
 
                 // With no listener attached, the data is still read, so the buffer is cleared and
                 // the scan is dropped.
                 if (DataReceivedListener != null)
                 {
                     // TrimEnd with an empty array removes trailing white space, including the CR
-                    // and LF a scanner sends after the code.
-                    str = str.TrimEnd(new char[] {});
-                    DataReceivedListener(str);
+                    // and LF a scanner sends after the code. A CR and LF that arrive apart leave the
+                    // LF alone or before the next code; it belongs to no scan.
+                    str = str.TrimEnd(new char[] {}).TrimStart('\r', '\n');
+                    if (str.Length > 0) DataReceivedListener(str);
                 }
             }
             catch (Exception ex)
@@ -158,6 +171,8 @@ namespace BarcodeModule
             {
                 LogData(ex.Message);
             }
+            // A part of a scan read before the port was closed is not joined to the next scan.
+            _scanPart = "";
 
             if (OpenPort())
             {
@@ -245,46 +260,52 @@ namespace BarcodeModule
             
             try
             {
-                var searcher = new ManagementObjectSearcher(@"root\CIMV2", "SELECT * FROM Win32_PnPEntity");
-
-                foreach (ManagementObject share in searcher.Get())
+                using (var searcher = new ManagementObjectSearcher(@"root\CIMV2", "SELECT * FROM Win32_PnPEntity"))
+                using (var shares = searcher.Get())
                 {
-                    try
+                    foreach (ManagementObject share in shares)
                     {
-                        // Only entries whose caption carries a "(COM" suffix are serial ports;
-                        // anything else, or an entry with no Caption, is skipped. A null Caption
-                        // throws inside the inner try and is skipped the same way.
-                        if (!share["Caption"].ToString().Contains("(COM")) continue;
-                        // When scannerName is null (the file could not be read or created),
-                        // Contains(null) throws ArgumentNullException, so that entry is skipped
-                        // even if it matches "Barcode" or "DataMan". When the file is empty,
-                        // ReadLine returns null with the same effect.
-                        if (!(share["Caption"].ToString().Contains("Barcode") || share["Caption"].ToString().Contains("DataMan") || share["Caption"].ToString().Contains(scannerName))) continue;
+                        try
+                        {
+                            // Only entries whose caption carries a "(COM" suffix are serial ports;
+                            // anything else, or an entry with no Caption, is skipped. A null Caption
+                            // throws inside the inner try and is skipped the same way.
+                            if (!share["Caption"].ToString().Contains("(COM")) continue;
+                            // When scannerName is null (the file could not be read or created),
+                            // Contains(null) throws ArgumentNullException, so that entry is skipped
+                            // even if it matches "Barcode" or "DataMan". When the file is empty,
+                            // ReadLine returns null with the same effect.
+                            if (!(share["Caption"].ToString().Contains("Barcode") || share["Caption"].ToString().Contains("DataMan") || share["Caption"].ToString().Contains(scannerName))) continue;
                         
-                        // IndexOf finds the first "(COM" in the caption, so i is the offset of "("
-                        // and the port name starts at i + 1. A caption ending "(COM3)" gives
-                        // "COM3"; when the character at i + 5 is also a digit, as in "(COM12)",
-                        // five characters are taken to give "COM12". Port numbers of three or more
-                        // digits are cut to five characters.
-                        var i = share["Caption"].ToString().IndexOf("(COM", StringComparison.Ordinal);
-                        // A caption too short for i + 5 throws ArgumentOutOfRangeException, which
-                        // the inner catch swallows so the scan moves on to the next device.
-                        var s = share["Caption"].ToString().Substring(i + 5, 1);
-                        if (s[0] >= '0' && s[0] <= '9')
-                        {
-                            _portName = share["Caption"].ToString().Substring(i + 1, 5);
+                            // IndexOf finds the first "(COM" in the caption, so i is the offset of "("
+                            // and the port name starts at i + 1. A caption ending "(COM3)" gives
+                            // "COM3"; when the character at i + 5 is also a digit, as in "(COM12)",
+                            // five characters are taken to give "COM12". Port numbers of three or more
+                            // digits are cut to five characters.
+                            var i = share["Caption"].ToString().IndexOf("(COM", StringComparison.Ordinal);
+                            // A caption too short for i + 5 throws ArgumentOutOfRangeException, which
+                            // the inner catch swallows so the scan moves on to the next device.
+                            var s = share["Caption"].ToString().Substring(i + 5, 1);
+                            if (s[0] >= '0' && s[0] <= '9')
+                            {
+                                _portName = share["Caption"].ToString().Substring(i + 1, 5);
+                            }
+                            else
+                            {
+                                _portName = share["Caption"].ToString().Substring(i + 1, 4);
+                            }
+                            // The first matching device wins. If nothing matches, _portName keeps its
+                            // earlier value, which is "none" until a port has been found.
+                            break;
                         }
-                        else
+                        catch (Exception)
                         {
-                            _portName = share["Caption"].ToString().Substring(i + 1, 4);
+                            // must keep looping
                         }
-                        // The first matching device wins. If nothing matches, _portName keeps its
-                        // earlier value, which is "none" until a port has been found.
-                        break;
-                    }
-                    catch (Exception)
-                    {
-                        // must keep looping
+                        finally
+                        {
+                            share.Dispose();
+                        }
                     }
                 }
             }

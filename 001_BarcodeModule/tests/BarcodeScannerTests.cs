@@ -76,7 +76,7 @@ namespace BarcodeModule.Tests
         }
 
         [Fact]
-        public void ScansArriveTrimmedWhileTheScannerRuns()
+        public void ScansArriveWholeAndTrimmedWhileTheScannerRuns()
         {
             PlugIn("COM7", "Cognex DataMan 8050");
             var scans = new BlockingCollection<string>();
@@ -88,6 +88,12 @@ namespace BarcodeModule.Tests
             RunScript("scan", "COM7", "ABC-123");
             Assert.True(scans.TryTake(out var scan, TimeSpan.FromSeconds(10)));
             Assert.Equal("ABC-123", scan);
+
+            File.WriteAllText("COM7.scanner", "DEF-");
+            System.Threading.Thread.Sleep(500);
+            File.WriteAllText("COM7.scanner", "456\r\n");
+            Assert.True(scans.TryTake(out scan, TimeSpan.FromSeconds(10)));
+            Assert.Equal("DEF-456", scan);
 
             Assert.True(_scanner.StopScanner());
             Assert.False(_scanner.Running);

@@ -8,6 +8,7 @@
 // as WMI gives it, the file name, extension included, of the program it runs: from /proc/<pid>/cmdline,
 // its executable's file name, or, for a program that Mono runs (mono-sgen <path>.exe), the assembly's.
 // Any other class, or a query other than "SELECT * FROM <class>", throws ManagementException.
+// The stand-in holds no WMI resources, so its Dispose methods have nothing to release.
 using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -47,7 +48,7 @@ namespace System.Management
         public PropertyData this[string name] => new PropertyData(_values.TryGetValue(name, out var value) ? value : null);
     }
 
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         internal ManagementObject(IDictionary<string, object> values)
         {
@@ -57,9 +58,13 @@ namespace System.Management
         public PropertyDataCollection Properties { get; }
 
         public object this[string name] => Properties[name].Value;
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectCollection : IEnumerable<ManagementObject>
+    public class ManagementObjectCollection : IEnumerable<ManagementObject>, IDisposable
     {
         private readonly List<ManagementObject> _objects;
 
@@ -71,9 +76,13 @@ namespace System.Management
         public IEnumerator<ManagementObject> GetEnumerator() => _objects.GetEnumerator();
 
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementObjectSearcher
+    public class ManagementObjectSearcher : IDisposable
     {
         private readonly string _query;
 
@@ -89,9 +98,13 @@ namespace System.Management
                 throw new ManagementException("Invalid query: " + _query);
             return Repository.Instances(match.Groups[1].Value);
         }
+
+        public void Dispose()
+        {
+        }
     }
 
-    public class ManagementClass
+    public class ManagementClass : IDisposable
     {
         private readonly string _className;
 
@@ -101,6 +114,10 @@ namespace System.Management
         }
 
         public ManagementObjectCollection GetInstances() => Repository.Instances(_className);
+
+        public void Dispose()
+        {
+        }
     }
 
     internal static class Repository
