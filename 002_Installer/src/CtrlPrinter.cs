@@ -270,10 +270,10 @@ namespace Installer
             int Max = 9999;
 
             // MaxLength 4 on the text box limits input to four characters. Only a negative entry
-            // such as -999 falls below Min.
-            int.TryParse(textBoxX_hostName.Text, out iHostname);
+            // such as -999 falls below Min; a blank or non-numeric entry gets the same message.
+            bool fParsed = int.TryParse(textBoxX_hostName.Text, out iHostname);
 
-            if ((iHostname < Min) || (iHostname > Max))
+            if (!fParsed || (iHostname < Min) || (iHostname > Max))
             {
                 // The range is shown with Min padded to four digits, for example 0000 to 9999.
                 FormMessageBox msgBox = new FormMessageBox(String.Format(myStringHandler.GetString("ErrorHostname"), Min.ToString("D4"), Max), "", "OK", DialogResult.OK);

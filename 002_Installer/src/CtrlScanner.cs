@@ -209,10 +209,12 @@ namespace Installer
                 // the step moves on to PlugInScanner.
                 try
                 {
-                    Process p1 = Process.Start(psi);
-                    // Waits at most 600000 ms (10 minutes); after that the worker completes and
-                    // the step advances even if msiexec is still running.
-                    p1.WaitForExit(600000);  //waiting for exit
+                    using (Process p1 = Process.Start(psi))
+                    {
+                        // Waits at most 600000 ms (10 minutes); after that the worker completes and
+                        // the step advances even if msiexec is still running.
+                        p1.WaitForExit(600000);  //waiting for exit
+                    }
                 }
                 catch (Exception ex1)
                 {
@@ -235,7 +237,10 @@ namespace Installer
                     trace.LogMsg("Starting Process2:  " + p.sInstallerPath);
                     trace.LogMsg("   with Params:  " + p.sCmdLine);
 
-                    Process.Start(p.sInstallerPath, p.sCmdLine);
+                    // The wait below goes by process name, so the started process is released at once.
+                    using (Process.Start(p.sInstallerPath, p.sCmdLine))
+                    {
+                    }
 
                     // Gives the launched process time to appear in the process list; polling at
                     // once could find the count already at the baseline and stop waiting early.
@@ -276,16 +281,22 @@ namespace Installer
         #endregion
         public static int CheckForProcessByName(string processName)
         {
-            ManagementClass processClass = new ManagementClass("Win32_Process");
-            int i = 0;
-            foreach (ManagementObject process in processClass.GetInstances())
+            using (ManagementClass processClass = new ManagementClass("Win32_Process"))
+            using (ManagementObjectCollection processes = processClass.GetInstances())
             {
-                // The name comparison ignores case.
-                if (process["Name"].ToString().ToLower() == processName.ToLower())
-                    i += 1;
-            }
+                int i = 0;
+                foreach (ManagementObject process in processes)
+                {
+                    using (process)
+                    {
+                        // The name comparison ignores case.
+                        if (process["Name"].ToString().ToLower() == processName.ToLower())
+                            i += 1;
+                    }
+                }
 
-            return i;
+                return i;
+            }
         }
 
         private void buttonXSkipScanner_Click(object sender, EventArgs e)

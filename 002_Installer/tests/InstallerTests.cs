@@ -127,12 +127,17 @@ namespace Installer.Tests
         }
 
         [Fact]
-        public void AHostNumberOutOfRangeOrNotOnTheNetworkIsReportedAndAskedAgain()
+        public void AHostNumberOutOfRangeBlankOrNotOnTheNetworkIsReportedAndAskedAgain()
         {
             using (var window = new InstallerWindow())
             {
                 window.ToAskConnection();
                 window.ChooseNetwork("-999");
+                window.Click("buttonForward");
+                Assert.Equal(string.Format(window.S("ErrorHostname"), "0000", "9999"), window.CloseMessageBox());
+                Assert.Contains(window.S("ChooseConnection"), window.Message);
+
+                window.ChooseNetwork("");
                 window.Click("buttonForward");
                 Assert.Equal(string.Format(window.S("ErrorHostname"), "0000", "9999"), window.CloseMessageBox());
                 Assert.Contains(window.S("ChooseConnection"), window.Message);
