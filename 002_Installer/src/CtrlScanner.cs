@@ -238,9 +238,7 @@ namespace Installer
                     trace.LogMsg("   with Params:  " + p.sCmdLine);
 
                     // The wait below goes by process name, so the started process is released at once.
-                    using (Process.Start(p.sInstallerPath, p.sCmdLine))
-                    {
-                    }
+                    Process.Start(p.sInstallerPath, p.sCmdLine)?.Dispose();
 
                     // Gives the launched process time to appear in the process list; polling at
                     // once could find the count already at the baseline and stop waiting early.
