@@ -261,38 +261,38 @@ namespace BarcodeModule
             try
             {
                 using (var searcher = new ManagementObjectSearcher(@"root\CIMV2", "SELECT * FROM Win32_PnPEntity"))
-                using (var shares = searcher.Get())
+                using (var devices = searcher.Get())
                 {
-                    foreach (ManagementObject share in shares)
+                    foreach (ManagementObject device in devices)
                     {
                         try
                         {
                             // Only entries whose caption carries a "(COM" suffix are serial ports;
                             // anything else, or an entry with no Caption, is skipped. A null Caption
                             // throws inside the inner try and is skipped the same way.
-                            if (!share["Caption"].ToString().Contains("(COM")) continue;
+                            if (!device["Caption"].ToString().Contains("(COM")) continue;
                             // When scannerName is null (the file could not be read or created),
                             // Contains(null) throws ArgumentNullException, so that entry is skipped
                             // even if it matches "Barcode" or "DataMan". When the file is empty,
                             // ReadLine returns null with the same effect.
-                            if (!(share["Caption"].ToString().Contains("Barcode") || share["Caption"].ToString().Contains("DataMan") || share["Caption"].ToString().Contains(scannerName))) continue;
+                            if (!(device["Caption"].ToString().Contains("Barcode") || device["Caption"].ToString().Contains("DataMan") || device["Caption"].ToString().Contains(scannerName))) continue;
                         
                             // IndexOf finds the first "(COM" in the caption, so i is the offset of "("
                             // and the port name starts at i + 1. A caption ending "(COM3)" gives
                             // "COM3"; when the character at i + 5 is also a digit, as in "(COM12)",
                             // five characters are taken to give "COM12". Port numbers of three or more
                             // digits are cut to five characters.
-                            var i = share["Caption"].ToString().IndexOf("(COM", StringComparison.Ordinal);
+                            var i = device["Caption"].ToString().IndexOf("(COM", StringComparison.Ordinal);
                             // A caption too short for i + 5 throws ArgumentOutOfRangeException, which
                             // the inner catch swallows so the scan moves on to the next device.
-                            var s = share["Caption"].ToString().Substring(i + 5, 1);
+                            var s = device["Caption"].ToString().Substring(i + 5, 1);
                             if (s[0] >= '0' && s[0] <= '9')
                             {
-                                _portName = share["Caption"].ToString().Substring(i + 1, 5);
+                                _portName = device["Caption"].ToString().Substring(i + 1, 5);
                             }
                             else
                             {
-                                _portName = share["Caption"].ToString().Substring(i + 1, 4);
+                                _portName = device["Caption"].ToString().Substring(i + 1, 4);
                             }
                             // The first matching device wins. If nothing matches, _portName keeps its
                             // earlier value, which is "none" until a port has been found.
@@ -304,7 +304,7 @@ namespace BarcodeModule
                         }
                         finally
                         {
-                            share.Dispose();
+                            device.Dispose();
                         }
                     }
                 }
