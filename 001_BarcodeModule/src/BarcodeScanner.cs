@@ -272,9 +272,9 @@ namespace BarcodeModule
                             // throws inside the inner try and is skipped the same way.
                             if (!device["Caption"].ToString().Contains("(COM")) continue;
                             // When scannerName is null (the file could not be read or created),
-                            // Contains(null) throws ArgumentNullException, so that entry is skipped
-                            // even if it matches "Barcode" or "DataMan". When the file is empty,
-                            // ReadLine returns null with the same effect.
+                            // a caption that has neither "Barcode" nor "DataMan" reaches Contains(null),
+                            // which throws ArgumentNullException, so that entry is skipped. When the
+                            // file is empty, ReadLine returns null with the same effect.
                             if (!(device["Caption"].ToString().Contains("Barcode") || device["Caption"].ToString().Contains("DataMan") || device["Caption"].ToString().Contains(scannerName))) continue;
                         
                             // IndexOf finds the first "(COM" in the caption, so i is the offset of "("
