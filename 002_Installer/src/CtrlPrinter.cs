@@ -34,8 +34,7 @@ namespace Installer
         private string sDriver;
         public ArrowEnabler myArrowEnabler;
         /// <summary>
-        /// The list holds boxed Steps values, and their order is the page order. Casts to int unbox
-        /// an enum to its underlying type.
+        /// The list holds boxed Steps values, and their order is the page order.
         /// </summary>
         private ArrayList CurrentSteps;
         private TracerST _trace;
@@ -66,8 +65,7 @@ namespace Installer
             // first.
             if (CurrentSteps!=null && CurrentSteps.Count > CurrentStep)
             {
-                int iStep = (int)CurrentSteps[CurrentStep];
-                UpdateUIForStep((Steps)iStep);
+                UpdateUIForStep((Steps)CurrentSteps[CurrentStep]);
             }
         }
         
@@ -102,21 +100,21 @@ namespace Installer
                 {
                     return false;
                 }
-                else if (((int)CurrentSteps[CurrentStep]) == (int)Steps.USBCord )
+                else if ((Steps)CurrentSteps[CurrentStep] == Steps.USBCord)
                 {
                     CurrentStep += 1;
                     UpdateUIForStep((Steps)CurrentSteps[CurrentStep]);
                     return true;
                 }
-                else if (((int)CurrentSteps[CurrentStep]) == (int)Steps.InstallDriverVista ||
-                         ((int)CurrentSteps[CurrentStep]) == (int)Steps.InstallDriverXP)
+                else if ((Steps)CurrentSteps[CurrentStep] == Steps.InstallDriverVista ||
+                         (Steps)CurrentSteps[CurrentStep] == Steps.InstallDriverXP)
                 {
                     // CurrentStep is not advanced here. The install worker's completion handler
                     // moves to the next step.
                     StartDriverInstall();
                     return true;
                 }
-                else if (((int)CurrentSteps[CurrentStep]) == (int)Steps.AskConnection)
+                else if ((Steps)CurrentSteps[CurrentStep] == Steps.AskConnection)
                 {
                     if (checkBoxX_Network.Checked)
                     {
@@ -410,7 +408,7 @@ namespace Installer
                             break;
                         }
                     default:
-                        sMsg = String.Format("Error {0} installing printer.", (uint)e.Result);
+                        sMsg = String.Format("Error {0} installing printer.", e.Result);
                         break;
                 }
 
