@@ -48,11 +48,11 @@ namespace Installer
             InitializeComponent();
             CurrentStep = 0;
             CurrentSteps = new ArrayList();
-            Assembly _assembly = Assembly.GetExecutingAssembly();
-            PictInstallDriverXP = new Bitmap(_assembly.GetManifestResourceStream("Installer.Bitmaps.SlidePrinter.xpDriver.png"));
-            PictResultSuccess = new Bitmap(_assembly.GetManifestResourceStream("Installer.Bitmaps.SlidePrinter.Success.png"));
-            PictResultFail = new Bitmap(_assembly.GetManifestResourceStream("Installer.Bitmaps.SlidePrinter.Fail.png"));
-            PictInstallDriverVista = new Bitmap(_assembly.GetManifestResourceStream("Installer.Bitmaps.SlidePrinter.vistaDriver.png"));
+            Assembly assembly = Assembly.GetExecutingAssembly();
+            PictInstallDriverXP = new Bitmap(assembly.GetManifestResourceStream("Installer.Bitmaps.SlidePrinter.xpDriver.png"));
+            PictResultSuccess = new Bitmap(assembly.GetManifestResourceStream("Installer.Bitmaps.SlidePrinter.Success.png"));
+            PictResultFail = new Bitmap(assembly.GetManifestResourceStream("Installer.Bitmaps.SlidePrinter.Fail.png"));
+            PictInstallDriverVista = new Bitmap(assembly.GetManifestResourceStream("Installer.Bitmaps.SlidePrinter.vistaDriver.png"));
             sPrinter = "";
             //If we're using an OEM we have to change the colors
             labelXMsg.ForeColor = Installer.Properties.Settings.Default.OEMDataPanelText;
