@@ -226,13 +226,13 @@ namespace Installer
             {
                 // On Windows 10 no installer is started; the worker only waits 3 seconds and then
                 // completes.
-                string k = (string)Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion").GetValue("ProductName");
-                if (!k.Contains("Windows 10"))
+                string sProductName = (string)Microsoft.Win32.Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Microsoft\Windows NT\CurrentVersion").GetValue("ProductName");
+                if (!sProductName.Contains("Windows 10"))
                 {
                     string strBarcodeFilename = Path.GetFileName(p.sInstallerPath);
 
                     // Baseline taken before the launch.
-                    int i = CheckForProcessByName(strBarcodeFilename);
+                    int nRunningBefore = CheckForProcessByName(strBarcodeFilename);
 
                     trace.LogMsg("Starting Process2:  " + p.sInstallerPath);
                     trace.LogMsg("   with Params:  " + p.sCmdLine);
@@ -251,7 +251,7 @@ namespace Installer
                         // back to the count taken before launch, so instances already running are
                         // not waited on. There is no timeout; if the launched process never exits,
                         // the worker never completes.
-                        if (CheckForProcessByName(strBarcodeFilename) <= i)  //wait for barcode application to close (indicating install of driver is done)
+                        if (CheckForProcessByName(strBarcodeFilename) <= nRunningBefore)  //wait for barcode application to close (indicating install of driver is done)
                         {
                             break;
                         }
