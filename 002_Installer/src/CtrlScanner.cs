@@ -216,9 +216,8 @@ namespace Installer
                         p1.WaitForExit(600000);  //waiting for exit
                     }
                 }
-                catch (Exception ex1)
+                catch (Exception)
                 {
-                    string msg = ex1.Message;
                 }
             }
 
